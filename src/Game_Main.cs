@@ -424,6 +424,7 @@ public class Game_Main : MonoBehaviour {
 				cupTR [openp].position = new Vector3 (cupTR [openp].position.x, cupTR [openp].position.y + 0.07f, 1.0f);
 			} else if (gamec == 170) {
 				soundM.sePlay(7, 0.75f);
+				GameObject.Find ("CharParent_CountD").GetComponent<CharParent> ().ClrText ();
 				life[turn]--;
 				LifeDraw (turn, life [turn]);
 				if (gamem != 0) {
@@ -457,7 +458,6 @@ public class Game_Main : MonoBehaviour {
 					} while (life [turn] <= 0);
 				}
 				cupTR [openp].position = new Vector3 (cupTR [openp].position.x, 1.94f, 1.0f);
-				GameObject.Find ("CharParent_CountD").GetComponent<CharParent> ().ClrText ();
 				iconSR.enabled = false;
 			} else if (gamec <= 160 && gamec > 130) {
 				if (gamec == 160)
