@@ -57,10 +57,10 @@ public static class Scenes {
 		for (int i = 0; i < 4; i++)
 			Box (Sprite ("Cup_" + i, "cup", i * 0.8f - 1.2f, 1.94f), 0.6f, 0.6f);
 		string[] charas = { "Mona", "Giko", "Syobon" };
+		string[] poses = { "idle", "landed", "happy", "sad" };
 		Sprite[] chr = new Sprite[15];
 		for (int i = 0; i < 3; i++) {
 			Sprite (charas [i], charas [i] + "_idle", i * 0.8f - 1.2f, 1.94f);
-			string[] poses = { "idle", "landed", "happy", "sad" };
 			for (int j = 0; j < 4; j++)
 				chr [i * 4 + j] = Blank<Sprite> (charas [i] + "_" + poses [j]);
 			chr [12 + i] = Blank<Sprite> (charas [i] + "_icon");
