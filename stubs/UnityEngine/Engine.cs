@@ -31,16 +31,18 @@ namespace UnityEngine {
 		public static void Frame () {
 			frame++;
 			Input.Next ();
-			foreach (GameObject o in objects.ToArray ())
-				foreach (Component c in o.components.ToArray ())
-					if (c is MonoBehaviour b && !b.started) {
-						b.started = true;
-						Call (b, "Start");
-					}
-			foreach (GameObject o in objects.ToArray ())
-				foreach (Component c in o.components.ToArray ())
+			List<MonoBehaviour> behaviours = new List<MonoBehaviour> ();
+			foreach (GameObject o in objects)
+				foreach (Component c in o.components)
 					if (c is MonoBehaviour b)
-						Call (b, "Update");
+						behaviours.Add (b);
+			foreach (MonoBehaviour b in behaviours)
+				if (!b.started) {
+					b.started = true;
+					Call (b, "Start");
+				}
+			foreach (MonoBehaviour b in behaviours)
+				Call (b, "Update");
 			if (loading != null) {
 				string name = loading;
 				loading = null;
