@@ -243,7 +243,7 @@ public class Game_Main : MonoBehaviour {
 					} while (shupt [0] == shupt [1]);
 					// Range upper bound grows with level, so the chance of a feint roll (10 or
 					// more) rises from 0 at levels 0..2.
-					shupt [2] = Random.Range (0, Mathf.Min (new int[]{ (Mathf.FloorToInt (level / 3) + 10) }));
+					shupt [2] = Random.Range (0, Mathf.FloorToInt (level / 3) + 10);
 					// Sorting orders 199 and 201 around the normal 200 keep the two moving cups
 					// drawn one behind, one in front of the rest.
 					cupSR [shupt [0]].sortingOrder = 199;

@@ -45,8 +45,8 @@ namespace UnityEngine {
 			return System.Math.Max (a, b);
 		}
 
-		public static int Min (params int[] values) {
-			return System.Linq.Enumerable.Min (values);
+		public static int Min (int a, int b) {
+			return System.Math.Min (a, b);
 		}
 
 		public static int FloorToInt (float f) {
