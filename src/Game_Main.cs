@@ -521,8 +521,8 @@ public class Game_Main : MonoBehaviour {
 					charaSR [tempi].enabled = false;
 				}
 			} else if (gamec <= 0) {
-				// Entered only from gamef 5 at gamec 0, which the 71 branch never lets happen; it
-				// resets the swap count as a new round would.
+				// A solo miss with lives left: the same characters are shuffled again, with the swap
+				// count reset as a new round would.
 				shuc = level + 3;
 				gamef = 2;
 				gamec = waitt + 6;
